@@ -169,7 +169,7 @@ public class PlayerTests : SceneTests
     {
         Frames(1);
         p.radialMenu.numOfColors = 6;
-        int[] slots = new[] { 0f, 45f, 100f, 180f, 260f, 300f, 340f }.Select(a =>
+        int[] slots = new[] { 25f, 35f, 95f, 155f, 215f, 275f, 335f }.Select(a =>
         {
             Input.mousePosition = MouseAt(a);
             p.radialMenu.GetCurrentMenuItem();
