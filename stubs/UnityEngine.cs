@@ -175,7 +175,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         Transform parentTransform;
-        public Vector3 localPosition;
+        Vector3 localPosition;
         public Vector3 eulerAngles;
 
         public Vector3 position
