@@ -18,6 +18,7 @@ public class Lava : MonoBehaviour
             // A brown block that falls in stops falling, loses its collider and turns on the
             // walkable box.
             other.attachedRigidbody.useGravity = false;
+            other.attachedRigidbody.velocity = new Vector3(0f, 0f, 0f);
             other.gameObject.GetComponent<BoxCollider>().enabled = false;
             box.enabled = true;
         }

@@ -267,8 +267,10 @@ public class PlayerTests : SceneTests
         GameObject block = new GameObject("Block") { tag = "Brown" };
         Rigidbody body = block.AddComponent<Rigidbody>();
         BoxCollider blockCollider = block.AddComponent<BoxCollider>();
+        body.velocity = new Vector3(0f, -4f, 0f);
         lava.gameObject.SendMessage("OnTriggerEnter", blockCollider);
         Assert.False(body.useGravity);
+        Assert.Equal(new Vector3(0f, 0f, 0f), body.velocity);
         Assert.False(blockCollider.enabled);
         Assert.True(lava.box.enabled);
     }
