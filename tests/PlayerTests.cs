@@ -14,7 +14,7 @@ public class PlayerTests : SceneTests
     Transform Player => p.player.transform;
 
     [Fact]
-    public void J1_WalkMovesFlipsLeadsWithTheZoneAndStepsAtMostEveryQuarterSecond()
+    public void WalkMovesFlipsLeadsWithTheZoneAndStepsAtMostEveryQuarterSecond()
     {
         Frames(1);
         Input.SetAxis("Horizontal", -1f);
@@ -38,7 +38,7 @@ public class PlayerTests : SceneTests
     }
 
     [Fact]
-    public void J2_SwingWithTheRightColourPaintsTheObject()
+    public void SwingWithTheRightColourPaintsTheObject()
     {
         ObjectController crate = Paintable("Brown");
         Frames(1);
@@ -79,7 +79,7 @@ public class PlayerTests : SceneTests
     }
 
     [Fact]
-    public void J3_AnOrbGivesAColourPaintsItsGroupAndUnlocksTheNextSlot()
+    public void AnOrbGivesAColourPaintsItsGroupAndUnlocksTheNextSlot()
     {
         ObjectController brownAuto = Paintable("Brown"), brownByHand = Paintable("Brown"), blueAuto = Paintable("Blue");
         brownAuto.automaticColoring = blueAuto.automaticColoring = true;
@@ -133,7 +133,7 @@ public class PlayerTests : SceneTests
     }
 
     [Fact]
-    public void J4_HoldingTheMenuKeyPicksAColourByTheMouseAngle()
+    public void HoldingTheMenuKeyPicksAColourByTheMouseAngle()
     {
         Frames(1);
         Input.Press(KeyCode.Mouse1);
@@ -185,7 +185,7 @@ public class PlayerTests : SceneTests
     }
 
     [Fact]
-    public void J5_SoundZoneSwitchesFootstepsAndAmbience()
+    public void SoundZoneSwitchesFootstepsAndAmbience()
     {
         AmbientChange zone = new GameObject("Cave").AddComponent<AmbientChange>();
         zone.changeFootsTracks = zone.changeAmbient = true;
@@ -226,7 +226,7 @@ public class PlayerTests : SceneTests
     }
 
     [Fact]
-    public void J6_MusicPlaysItsTrackAndEachNextTrackAdvances()
+    public void MusicPlaysItsTrackAndEachNextTrackAdvances()
     {
         GameObject g = new GameObject("Music");
         KLAudioSource source = g.AddComponent<KLAudioSource>();
@@ -244,7 +244,7 @@ public class PlayerTests : SceneTests
     }
 
     [Fact]
-    public void J7_LavaSendsThePlayerToTheCheckpointAndFloorsABrownBlock()
+    public void LavaSendsThePlayerToTheCheckpointAndFloorsABrownBlock()
     {
         Lava lava = new GameObject("Lava").AddComponent<Lava>();
         lava.box = new GameObject("Floor").AddComponent<BoxCollider>();

@@ -16,7 +16,7 @@ public class WorldTests : SceneTests
     void Touch(GameObject g, string message) => g.SendMessage(message, new Collision(p.player));
 
     [Fact]
-    public void J8_FireLightsOnlyWithRedSelected()
+    public void FireLightsOnlyWithRedSelected()
     {
         GameObject brazier = new GameObject("Brazier") { tag = "Red" };
         Animator anim = brazier.AddComponent<Animator>();
@@ -33,7 +33,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J9_PlantGoesWhenItItsFireAndItsGroundAreColoured()
+    public void PlantGoesWhenItItsFireAndItsGroundAreColoured()
     {
         GameObject model = new GameObject("PlantModel");
         ObjectController plant = Paintable("Green"), ground = Paintable("Brown");
@@ -59,7 +59,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J10_ColouredDoorOpensOnceWhenTouched()
+    public void ColouredDoorOpensOnceWhenTouched()
     {
         ObjectController door = Paintable("Brown");
         Animator anim = door.gameObject.AddComponent<Animator>();
@@ -81,7 +81,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J11_TeleportMovesThePlayerAndSetsTheFootsteps()
+    public void TeleportMovesThePlayerAndSetsTheFootsteps()
     {
         Teleport teleport = new GameObject("Teleport").AddComponent<Teleport>();
         teleport.targetPosition = new Vector3(50f, 2f, 7f);
@@ -95,7 +95,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J12_BridgeRisesOnceColoured()
+    public void BridgeRisesOnceColoured()
     {
         ObjectController bridge = Paintable("Brown");
         Animator anim = bridge.gameObject.AddComponent<Animator>();
@@ -112,7 +112,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J13_BoxFreesWhenColouredAndTouchedAndScrapesWhileMoving()
+    public void BoxFreesWhenColouredAndTouchedAndScrapesWhileMoving()
     {
         ObjectController box = Paintable("Brown");
         Rigidbody body = box.gameObject.AddComponent<Rigidbody>();
@@ -142,7 +142,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J14_RaftFerriesThePlayerToTheIslandAndBack()
+    public void RaftFerriesThePlayerToTheIslandAndBack()
     {
         ObjectController raft = Raft(out Transform root);
         Frames(1);
@@ -184,7 +184,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J15_BalloonFliesThePlayerWhenFireBasketAndOtherBalloonAreColoured()
+    public void BalloonFliesThePlayerWhenFireBasketAndOtherBalloonAreColoured()
     {
         GameObject balloon = new GameObject("Balloon");
         balloon.transform.position = new Vector3(0f, 2f, 300f);
@@ -214,7 +214,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J16_TotemTakesBlueThenRedThenBrownAndRevealsTheOrb()
+    public void TotemTakesBlueThenRedThenBrownAndRevealsTheOrb()
     {
         GameObject totem = new GameObject("Totem");
         Totem script = totem.AddComponent<Totem>();
@@ -258,7 +258,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J17_CameraFollowsAndZonesShiftItInTurn()
+    public void CameraFollowsAndZonesShiftItInTurn()
     {
         GameObject target = new GameObject("Target");
         target.transform.position = new Vector3(1f, 2f, 3f);
@@ -281,7 +281,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J18_MenuLoadsScenesAndEscapeQuits()
+    public void MenuLoadsScenesAndEscapeQuits()
     {
         Menu menu = new GameObject("Menu").AddComponent<Menu>();
         menu.Game();
@@ -296,7 +296,7 @@ public class WorldTests : SceneTests
     }
 
     [Fact]
-    public void J19_ClickableObjectsShowTheExitCursor()
+    public void ClickableObjectsShowTheExitCursor()
     {
         MouseButtonScript button = new GameObject("Exit") { tag = "clickTag" }.AddComponent<MouseButtonScript>();
         button.defaultTexture = new Texture2D();
